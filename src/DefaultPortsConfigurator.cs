@@ -1,0 +1,59 @@
+using Cyleno.Setup.Common.Exceptions;
+using Cyleno.Setup.Common.Foundation;
+using Cyleno.Setup.Common.Util;
+
+namespace Cyleno.Setup.BRSetup
+{
+    /// <summary>
+    /// Default port settings; available only when every default port passes PortChecker.
+    /// </summary>
+    internal class DefaultPortsConfigurator : IDefaultConfigurator
+    {
+        private readonly VmPropertyHandler m_propertyHandler;
+        private readonly VmDialogEngineParameter m_dialogEngineParameter;
+
+        public DefaultPortsConfigurator(VmDialogEngineParameter dialogEngineParameter, VmPropertyHandler propertyHandler)
+        {
+            m_dialogEngineParameter = dialogEngineParameter;
+            m_propertyHandler = propertyHandler;
+        }
+
+        /// <summary>
+        /// The first invalid port makes the whole default configuration unavailable, because the
+        /// manager requires all configurators to agree.
+        /// </summary>
+        public bool IsConfigurationAvailable()
+        {
+            try
+            {
+                // Port 9393 is the catalog service port, checked only when configuration slot 0 is
+                // selected, which is the same condition that puts the catalog rows into the
+                // summary.
+                if (m_dialogEngineParameter.SetupConfiguration[0])
+                {
+                    PortChecker.Check("9393");
+                }
+
+                PortChecker.Check("9392");
+                PortChecker.Check("10003");
+                PortChecker.Check("6169");
+                PortChecker.Check("9401");
+            }
+            catch (InvalidPortException)
+            {
+                return false;
+            }
+
+            return true;
+        }
+
+        public void Configure()
+        {
+            m_propertyHandler.Add(PropertyNames.VbrServicePort, "9392");
+            m_propertyHandler.Add(PropertyNames.CatalogServicePort, "9393");
+            m_propertyHandler.Add(PropertyNames.VbrCloudServerPort, "10003");
+            m_propertyHandler.Add(PropertyNames.VbrCloudListenerPort, "6169");
+            m_propertyHandler.Add(PropertyNames.VbrSslPort, "9401");
+        }
+    }
+}
