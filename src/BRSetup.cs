@@ -13,6 +13,8 @@ using Cyleno.Setup.Common.Exceptions;
 using Cyleno.Setup.Common.Foundation;
 using Cyleno.Setup.Common.Util;
 using Cyleno.Setup.MsiLibrary;
+using PropertyNames = Cyleno.Setup.BRSetup.BRSetupConstants.Properties;
+using SetupSettingNames = Cyleno.Setup.BRSetup.BRSetupConstants.Settings;
 
 namespace Cyleno.Setup.BRSetup
 {

@@ -66,6 +66,18 @@ namespace Cyleno.Setup.BRSetup
          public const string DefaultCatalogShare      = "DefaultCatalogShare";
          public const string DefaultVbrNfsDatastore   = "DefaultVbrNfsDatastore";
          public const string LicenseIsFoundInRegistry = "LicenseIsFoundInRegistry";
+         /// <summary>
+         /// Turned on by Initialize; the host shows the custom pages only while it is on.
+         /// </summary>
+         public const string CustomSetupEnabled       = "CustomSetupEnabled";
+      }
+
+      /// <summary>
+      /// Prerequisite names that the host asks GetInstallStagePrereqParameter for.
+      /// </summary>
+      internal static class InstallStagePrereqParam
+      {
+         public const string Sql2012Sp4Or2016Sp2 = Settings.InstallNewSql;
       }
 
       public const string AccountTypeLocalSystem = "1";
@@ -84,5 +96,13 @@ namespace Cyleno.Setup.BRSetup
       public const string BackupServiceName      = "CylenoBackupSvc";
       public const string OldBackupServiceName   = "Cyleno Backup and Replication Service";
       public const string CatalogPathFieldProperty = "CATALOGPATH";
+   }
+
+   /// <summary>
+   /// Product indices of the setup: 0 is the catalog, 1 the backup server.
+   /// </summary>
+   internal static class Component
+   {
+      public const int VBR = 1;
    }
 }

@@ -1,5 +1,6 @@
 using System;
 using Cyleno.Setup.Common.Foundation;
+using PropertyNames = Cyleno.Setup.BRSetup.BRSetupConstants.Properties;
 
 namespace Cyleno.Setup.BRSetup
 {

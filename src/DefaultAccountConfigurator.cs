@@ -1,4 +1,5 @@
 using Cyleno.Setup.Common.Foundation;
+using PropertyNames = Cyleno.Setup.BRSetup.BRSetupConstants.Properties;
 
 namespace Cyleno.Setup.BRSetup
 {

@@ -1,4 +1,6 @@
 using Cyleno.Setup.Common.Foundation;
+using PropertyNames = Cyleno.Setup.BRSetup.BRSetupConstants.Properties;
+using SetupSettingNames = Cyleno.Setup.BRSetup.BRSetupConstants.Settings;
 
 namespace Cyleno.Setup.BRSetup
 {

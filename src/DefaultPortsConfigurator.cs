@@ -1,6 +1,7 @@
 using Cyleno.Setup.Common.Exceptions;
 using Cyleno.Setup.Common.Foundation;
 using Cyleno.Setup.Common.Util;
+using PropertyNames = Cyleno.Setup.BRSetup.BRSetupConstants.Properties;
 
 namespace Cyleno.Setup.BRSetup
 {

@@ -3,6 +3,8 @@ using System.Linq;
 using Cyleno.Setup.Common.Foundation;
 using Cyleno.Setup.Common.Util;
 using Cyleno.Setup.MsiLibrary;
+using PropertyNames = Cyleno.Setup.BRSetup.BRSetupConstants.Properties;
+using SetupSettingNames = Cyleno.Setup.BRSetup.BRSetupConstants.Settings;
 
 namespace Cyleno.Setup.BRSetup
 {
@@ -63,7 +65,7 @@ namespace Cyleno.Setup.BRSetup
         {
             // Tells the prerequisite stage whether the SQL Server instance still has to be
             // installed.
-            m_dialogEngineParameter.SettingsHandler.Add(SetupSettingNames.Sql2012Sp4Or2016Sp2, m_isInstanceInstallationRequired);
+            m_dialogEngineParameter.SettingsHandler.Add(SetupSettingNames.InstallNewSql, m_isInstanceInstallationRequired);
             m_propertyHandler.Add(PropertyNames.VbrSqlDB, "CylenoBackup");
             m_propertyHandler.Add(PropertyNames.VbrSqlSrv, Environment.MachineName + "\\" + BRSetupConstants.Defaults.SqlInstanceName);
             m_propertyHandler.Add(PropertyNames.VbrSqlAuth, "0");

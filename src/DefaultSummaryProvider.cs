@@ -1,5 +1,6 @@
 using System;
 using Cyleno.Setup.Common.Foundation;
+using SetupSettingNames = Cyleno.Setup.BRSetup.BRSetupConstants.Settings;
 
 namespace Cyleno.Setup.BRSetup
 {

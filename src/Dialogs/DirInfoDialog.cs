@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using Cyleno.Setup.BRSetup.Properties;
 using Cyleno.Setup.Common.Controls;
 using Cyleno.Setup.Common.Foundation;
-using Cyleno.Setup.Common.Localization;
 using Cyleno.Setup.Common.Util;
 
 namespace Cyleno.Setup.BRSetup.Dialogs
