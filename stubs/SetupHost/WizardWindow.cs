@@ -37,10 +37,10 @@ namespace Cyleno.Setup.Host
         };
 
         private readonly Panel m_content = new Panel { Bounds = new Rectangle(0, 0, 539, 321) };
-        private readonly Panel m_header = new Panel { Bounds = new Rectangle(0, 0, 539, 58), Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right };
-        private readonly Label m_title = new Label { Bounds = new Rectangle(12, 8, 440, 18), Font = new Font(SystemFonts.DefaultFont, FontStyle.Bold), UseMnemonic = false };
-        private readonly Label m_description = new Label { Bounds = new Rectangle(24, 28, 430, 28), UseMnemonic = false };
-        private readonly PictureBox m_topImage = new PictureBox { Bounds = new Rectangle(470, 1, 64, 56), BackgroundImageLayout = ImageLayout.Stretch, Anchor = AnchorStyles.Top | AnchorStyles.Right };
+        private readonly Panel m_header = new Panel { Bounds = new Rectangle(0, 0, 539, 66), Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right };
+        private readonly Label m_title = new Label { Bounds = new Rectangle(12, 4, 440, 18), Font = new Font(SystemFonts.DefaultFont, FontStyle.Bold), UseMnemonic = false };
+        private readonly Label m_description = new Label { Bounds = new Rectangle(24, 22, 440, 44), UseMnemonic = false };
+        private readonly PictureBox m_topImage = new PictureBox { Bounds = new Rectangle(470, 5, 64, 56), BackgroundImageLayout = ImageLayout.Stretch, Anchor = AnchorStyles.Top | AnchorStyles.Right };
         private readonly Button m_help = new Button { Text = "&Help", Bounds = new Rectangle(12, 333, 75, 23), Anchor = AnchorStyles.Bottom | AnchorStyles.Left };
         private readonly Button m_back = new Button { Text = "< &Back", Bounds = new Rectangle(209, 333, 75, 23), Anchor = AnchorStyles.Bottom | AnchorStyles.Right };
         private readonly Button m_next = new Button { Text = "&Next >", Bounds = new Rectangle(290, 333, 75, 23), Anchor = AnchorStyles.Bottom | AnchorStyles.Right };
@@ -125,10 +125,10 @@ namespace Cyleno.Setup.Host
             }
 
             AddPredefinedPage(VmPredefinedDialog.Welcome, "Welcome", "Welcome to the setup wizard.",
-                new PictureBox { Image = Image.FromFile(PluginFile(m_engine.GetWelcomeImage())), Bounds = new Rectangle(0, 58, 164, 263), SizeMode = PictureBoxSizeMode.StretchImage },
+                new PictureBox { Image = Image.FromFile(PluginFile(m_engine.GetWelcomeImage())), Bounds = new Rectangle(0, 66, 164, 255), SizeMode = PictureBoxSizeMode.StretchImage },
                 new Label { Text = "This wizard installs the product on this computer. Click Next to continue.", Bounds = new Rectangle(180, 80, 340, 60) });
             AddPredefinedPage(VmPredefinedDialog.License, "License Agreement", "Read the license agreement.",
-                new Label { BorderStyle = BorderStyle.Fixed3D, BackColor = SystemColors.Window, Bounds = new Rectangle(12, 66, 515, 200),
+                new Label { BorderStyle = BorderStyle.Fixed3D, BackColor = SystemColors.Window, Bounds = new Rectangle(12, 72, 515, 196),
                     Text = string.Format("License agreement (stand-in text).\r\n\r\nThird-party components of {0} {1} are used under their own licenses.", license.Item1, license.Item2) },
                 m_acceptLicense);
             AddPredefinedPage(VmPredefinedDialog.CustomerInfo, "Customer Information", "Enter your information.",
@@ -390,7 +390,7 @@ namespace Cyleno.Setup.Host
             m_output.Text = string.Join(Environment.NewLine, lines);
             m_finished = true;
             var page = new WizardPage { Bounds = m_content.ClientRectangle };
-            m_output.Bounds = new Rectangle(12, 66, page.Width - 24, page.Height - 76);
+            m_output.Bounds = new Rectangle(12, 72, page.Width - 24, page.Height - 82);
             page.Controls.Add(m_output);
             m_content.Controls.Clear();
             m_content.Controls.Add(page);
