@@ -3,7 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using Cyleno.Setup.Common.Controls;
 using Cyleno.Setup.Common.Foundation;
+using Cyleno.Setup.Common.Util;
+using Microsoft.Win32;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -11,13 +14,14 @@ using Xunit;
 namespace Cyleno.Setup.BRSetup.Tests
 {
     /// <summary>
-    /// Sets the engine up as the setup wizard host does, and closes the message boxes it shows.
+    /// Sets the engine up as the setup wizard host does, shows its pages and answers the dialogs
+    /// they open.
     /// </summary>
     internal static class TestSetup
     {
-        public static VmDialogEngineParameter CreateParameter()
+        public static VmDialogEngineParameter CreateParameter(bool upgrade = false, bool repair = false)
         {
-            var configuration = new SetupConfiguration(2);
+            var configuration = new SetupConfiguration(2) { Upgrade = upgrade, Repair = repair };
             configuration[0] = true;
             configuration[1] = true;
             var packages = new PackageHandleProvider();
@@ -45,25 +49,99 @@ namespace Cyleno.Setup.BRSetup.Tests
         }
 
         /// <summary>
-        /// Runs the action, closing each message box it shows; gives the boxes' texts.
+        /// Shows the dialog's page in a window, as the host does, and enters it.
         /// </summary>
-        public static List<string> MessageBoxes(Action action)
+        public static Form Show(ICustomDialog dialog)
+        {
+            var window = new Form { Width = 700, Height = 500 };
+            window.Controls.Add(dialog.GetWizardPage());
+            window.Show();
+            dialog.DialogAction();
+            return window;
+        }
+
+        public static List<T> Find<T>(ICustomDialog dialog) where T : Control
+        {
+            return GeneralUtilProvider.GetControllsOfType(dialog.GetWizardPage(), typeof(T)).Cast<T>().ToList();
+        }
+
+        public static string Summary(ICustomDialog dialog)
+        {
+            return string.Join("; ", Find<SummaryGrid>(dialog).Single().SummaryData.Select(item => item.Name + "=" + string.Join(",", item.Values)));
+        }
+
+        /// <summary>
+        /// Runs the action and answers the dialogs it opens, in turn: a message box is closed and
+        /// its text kept; a file or folder dialog takes the next path, or is cancelled for null.
+        /// </summary>
+        public static List<string> Answering(Action action, params string[] paths)
         {
             var texts = new List<string>();
+            var answers = new Queue<string>(paths);
+            const BindingFlags field = BindingFlags.NonPublic | BindingFlags.Instance;
             using (var timer = new Timer { Interval = 300 })
             {
                 timer.Tick += (sender, e) =>
                 {
-                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(form => form.GetType().Name == "MessageBoxForm").ToList())
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(form => form.Visible).ToList())
                     {
-                        texts.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
-                        box.Close();
+                        FieldInfo text = form.GetType().GetField("msgbox_text", field);
+                        var owner = form.GetType().GetField("owner", field | BindingFlags.DeclaredOnly)?.GetValue(form) as CommonDialog;
+                        if (text != null)
+                        {
+                            texts.Add((string)text.GetValue(form));
+                            form.Close();
+                        }
+                        else if (owner != null)
+                        {
+                            string path = answers.Dequeue();
+                            var folderDialog = owner as FolderBrowserDialog;
+                            if (path != null && folderDialog != null)
+                            {
+                                folderDialog.SelectedPath = path;
+                            }
+                            else if (path != null)
+                            {
+                                form.Controls.OfType<ComboBox>().Last(box => box.GetType() == typeof(ComboBox)).Text = path;
+                            }
+                            form.Controls.OfType<Button>().First(button => button.Text == (path == null ? "Cancel" : folderDialog != null ? "OK" : "Open")).PerformClick();
+                        }
                     }
                 };
                 timer.Start();
                 action();
             }
             return texts;
+        }
+
+        /// <summary>
+        /// Writes an HKLM key for one test; disposing removes it.
+        /// </summary>
+        public static IDisposable MachineKey(string path, params string[] namesAndValues)
+        {
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(path))
+            {
+                for (int i = 0; i < namesAndValues.Length; i += 2)
+                {
+                    key.SetValue(namesAndValues[i], namesAndValues[i + 1]);
+                }
+            }
+            return new Removal(() => Registry.LocalMachine.DeleteSubKeyTree(path, false));
+        }
+
+        private class Removal : IDisposable
+        {
+            private readonly Action m_remove;
+
+            public Removal(Action remove)
+            {
+                m_remove = remove;
+            }
+
+            public void Dispose()
+            {
+                m_remove();
+            }
         }
     }
 }

@@ -119,6 +119,7 @@ namespace Cyleno.Setup.Host
                 programFiles = PathEx.CreatePathOnDriveWithMaxFreeSpace("Program Files");
             }
             m_installFolder.Text = Path.Combine(programFiles, m_engine.GetDefaultPath().Replace('\\', Path.DirectorySeparatorChar));
+            m_parameter.SettingsHandler.Add("rootdir", m_installFolder.Text);
             for (int product = 0; product < m_products.Length; product++)
             {
                 m_products[product].Checked = m_parameter.SetupConfiguration[product];
