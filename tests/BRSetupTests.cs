@@ -1,5 +1,9 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
-using Cyleno.Setup.Common.Foundation;
+using Cyleno.Setup.Common.Controls;
+using Cyleno.Setup.Common.Util;
 using Cyleno.Setup.BRSetup.Dialogs;
 using Xunit;
 
@@ -20,6 +24,72 @@ namespace Cyleno.Setup.BRSetup.Tests
             Assert.Equal(new[] { typeof(LicPathDialog), typeof(DefaultConfigDialog), typeof(CredentialDialog), typeof(SqlDialog),
                 typeof(PortConfigDialog), typeof(DirInfoDialog), typeof(ReadyToInstallDialog) }, custom.Select(page => page.CustomDialog.GetType()));
             Assert.Equal("True", parameter.SettingsHandler.GetString(BRSetupConstants.Settings.CustomSetupEnabled));
+        }
+
+        [Fact]
+        public void TheSqlPrerequisiteTakesTheSqlLoginOnlyWithSqlAuthentication()
+        {
+            var engine = TestSetup.StartEngine(TestSetup.CreateParameter());
+            var credentials = TestSetup.Page<CredentialDialog>(engine);
+            using (TestSetup.Show(credentials))
+            {
+                TestSetup.Find<System.Windows.Forms.RadioButton>(credentials).Single(button => button.Text.Contains("following user")).Checked = true;
+                TestSetup.Find<CredentialsInput>(credentials).Single().Username = "daemon";
+                TestSetup.Find<CredentialsInput>(credentials).Single().Password = "secret";
+                Assert.True(credentials.IsDialogPropertiesValid());
+            }
+            var sql = TestSetup.Page<SqlDialog>(engine);
+            string instance = BRSetupConstants.Defaults.SqlInstanceName;
+
+            Assert.True(sql.IsDialogPropertiesValid());
+            Assert.Equal(new object[] { instance, false, false, Environment.MachineName + @"\daemon", "secret" }, engine.GetInstallStagePrereqParameter("sql2012sp4or2016sp2"));
+
+            SqlSettings sqlLogin = SqlSettings.CreateSqlAuth("srv", "", "Backups", "sa");
+            sqlLogin.SqlPassword = "pw";
+            TestSetup.Find<SqlSettingsPage>(sql).Single().SetLoadedSettings(sqlLogin);
+            Assert.True(sql.IsDialogPropertiesValid());
+            Assert.Equal(new object[] { instance, false, true, "sa", "pw" }, engine.GetInstallStagePrereqParameter("SQL2012SP4OR2016SP2"));
+            Assert.Null(engine.GetInstallStagePrereqParameter("DotNetFramework"));
+        }
+
+        [Theory]
+        [InlineData(true, "Uninstall: MsiExec.exe /X{C0FFEE00-0000-0000-0000-000000000001}")]
+        [InlineData(false, "Uninstall: Cyleno Backup & Replication is not installed.")]
+        public void UninstallRunsTheInstalledProductsUninstaller(bool installed, string printed)
+        {
+            string key = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\{C0FFEE00-0000-0000-0000-000000000001}";
+            var output = new StringWriter();
+            TextWriter console = Console.Out;
+            using (installed ? TestSetup.MachineKey(key, "DisplayName", "Cyleno Backup & Replication", "UninstallString", "MsiExec.exe /X{C0FFEE00-0000-0000-0000-000000000001}") : null)
+            {
+                Console.SetOut(output);
+                new BRSetup().ExecuteUninstall();
+                Console.SetOut(console);
+            }
+            Assert.Equal(printed, output.ToString().Trim());
+        }
+
+        [Fact]
+        public void EachPagesDataShowsTheSameOnANewPageAndAnEmptyListChangesNothing()
+        {
+            var given = TestSetup.StartEngine(TestSetup.CreateParameter()).GetDialogList();
+            var fresh = TestSetup.StartEngine(TestSetup.CreateParameter()).GetDialogList();
+
+            for (int i = 0; i < given.Count; i++)
+            {
+                List<object> data = given[i].Dialog.GetDialogData();
+                if (data != null && data.Count > 0)
+                {
+                    given[i].Dialog.SetDialogData(data.Select((value, n) => (object)(value.ToString() + n)).ToList());
+                    data = given[i].Dialog.GetDialogData();
+                }
+                List<object> before = fresh[i].Dialog.GetDialogData();
+                fresh[i].Dialog.SetDialogData(new List<object>());
+                Assert.Equal(before, fresh[i].Dialog.GetDialogData());
+
+                fresh[i].Dialog.SetDialogData(data);
+                Assert.Equal(data, fresh[i].Dialog.GetDialogData());
+            }
         }
     }
 }

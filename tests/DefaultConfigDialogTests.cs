@@ -1,7 +1,5 @@
 using System;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Windows.Forms;
 using Cyleno.Setup.BRSetup.Dialogs;
 using Cyleno.Setup.Common.Foundation;
@@ -79,15 +77,9 @@ namespace Cyleno.Setup.BRSetup.Tests
         [Fact]
         public void ThePageIsSkippedWhenADefaultPortIsTaken()
         {
-            var listener = new TcpListener(IPAddress.Loopback, 9401);
-            listener.Start();
-            try
+            using (TestSetup.Listening(9401))
             {
                 Assert.False(TestSetup.Page<DefaultConfigDialog>(TestSetup.StartEngine(TestSetup.CreateParameter())).IsDialogEnabled());
-            }
-            finally
-            {
-                listener.Stop();
             }
         }
 

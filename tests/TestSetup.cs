@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Windows.Forms;
 using Cyleno.Setup.Common.Controls;
@@ -127,6 +129,16 @@ namespace Cyleno.Setup.BRSetup.Tests
                 }
             }
             return new Removal(() => Registry.LocalMachine.DeleteSubKeyTree(path, false));
+        }
+
+        /// <summary>
+        /// Holds a TCP port on this machine for one test; disposing frees it.
+        /// </summary>
+        public static IDisposable Listening(int port)
+        {
+            var listener = new TcpListener(IPAddress.Loopback, port);
+            listener.Start();
+            return new Removal(listener.Stop);
         }
 
         private class Removal : IDisposable
