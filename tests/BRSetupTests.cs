@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using Cyleno.Setup.Common.Controls;
 using Cyleno.Setup.Common.Util;
 using Cyleno.Setup.BRSetup.Dialogs;
@@ -33,7 +34,7 @@ namespace Cyleno.Setup.BRSetup.Tests
             var credentials = TestSetup.Page<CredentialDialog>(engine);
             using (TestSetup.Show(credentials))
             {
-                TestSetup.Find<System.Windows.Forms.RadioButton>(credentials).Single(button => button.Text.Contains("following user")).Checked = true;
+                TestSetup.Find<RadioButton>(credentials).Single(button => button.Text.Contains("following user")).Checked = true;
                 TestSetup.Find<CredentialsInput>(credentials).Single().Username = "daemon";
                 TestSetup.Find<CredentialsInput>(credentials).Single().Password = "secret";
                 Assert.True(credentials.IsDialogPropertiesValid());
@@ -72,23 +73,34 @@ namespace Cyleno.Setup.BRSetup.Tests
         [Fact]
         public void EachPagesDataShowsTheSameOnANewPageAndAnEmptyListChangesNothing()
         {
-            var given = TestSetup.StartEngine(TestSetup.CreateParameter()).GetDialogList();
+            var given = TestSetup.StartEngine(TestSetup.CreateParameter());
             var fresh = TestSetup.StartEngine(TestSetup.CreateParameter()).GetDialogList();
-
-            for (int i = 0; i < given.Count; i++)
+            TestSetup.Find<TextBox>(TestSetup.Page<LicPathDialog>(given)).Single().Text = "/a.lic";
+            var credentials = TestSetup.Find<CredentialsInput>(TestSetup.Page<CredentialDialog>(given)).Single();
+            credentials.Username = "user";
+            credentials.Password = "pw";
+            var ports = TestSetup.Find<PortTextBox>(TestSetup.Page<PortConfigDialog>(given));
+            ports[0].Text = "1111";
+            ports[1].Text = "2222";
+            var folders = TestSetup.Find<Label>(TestSetup.Page<DirInfoDialog>(given)).Where(label => label.Text.StartsWith("/")).ToList();
+            folders[0].Text = "/catalog";
+            folders[1].Text = "/cache";
+            var expected = new[]
             {
-                List<object> data = given[i].Dialog.GetDialogData();
-                if (data != null && data.Count > 0)
-                {
-                    given[i].Dialog.SetDialogData(data.Select((value, n) => (object)(value.ToString() + n)).ToList());
-                    data = given[i].Dialog.GetDialogData();
-                }
+                new List<object> { "/a.lic" }, null, new List<object> { "user", "pw" }, new List<object>(),
+                new List<object> { "1111", "2222" }, new List<object> { "/catalog", "/cache" }, new List<object>()
+            };
+
+            for (int i = 0; i < fresh.Count; i++)
+            {
+                List<object> data = given.GetDialogList()[i].Dialog.GetDialogData();
+                Assert.Equal(expected[i], data);
                 List<object> before = fresh[i].Dialog.GetDialogData();
                 fresh[i].Dialog.SetDialogData(new List<object>());
                 Assert.Equal(before, fresh[i].Dialog.GetDialogData());
 
                 fresh[i].Dialog.SetDialogData(data);
-                Assert.Equal(data, fresh[i].Dialog.GetDialogData());
+                Assert.Equal(expected[i], fresh[i].Dialog.GetDialogData());
             }
         }
     }
