@@ -17,11 +17,6 @@ namespace Cyleno.Setup.Common.Foundation
             m_selected = new bool[productCount];
         }
 
-        public int ProductCount
-        {
-            get { return m_selected.Length; }
-        }
-
         public bool this[int productIndex]
         {
             get { return m_selected[productIndex]; }

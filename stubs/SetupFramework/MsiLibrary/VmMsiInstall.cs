@@ -8,8 +8,8 @@ namespace Cyleno.Setup.MsiLibrary
 {
     public class VmMsiInstall : IDisposable
     {
-        public const uint Success = 0;
-        public const uint InstallFailure = 1603;
+        private const uint Success = 0;
+        private const uint InstallFailure = 1603;
 
         private static readonly string[] s_costingActions = { "CostInitialize", "FileCost", "CostFinalize" };
 
