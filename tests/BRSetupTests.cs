@@ -82,13 +82,14 @@ namespace Cyleno.Setup.BRSetup.Tests
             var ports = TestSetup.Find<PortTextBox>(TestSetup.Page<PortConfigDialog>(given));
             ports[0].Text = "1111";
             ports[1].Text = "2222";
+            ports[2].Text = "3333";
             var folders = TestSetup.Find<Label>(TestSetup.Page<DirInfoDialog>(given)).Where(label => label.Text.StartsWith("/")).ToList();
             folders[0].Text = "/catalog";
             folders[1].Text = "/cache";
             var expected = new[]
             {
                 new List<object> { "/a.lic" }, null, new List<object> { "user", "pw" }, new List<object>(),
-                new List<object> { "1111", "2222" }, new List<object> { "/catalog", "/cache" }, new List<object>()
+                new List<object> { "1111", "2222", "3333" }, new List<object> { "/catalog", "/cache" }, new List<object>()
             };
 
             for (int i = 0; i < fresh.Count; i++)

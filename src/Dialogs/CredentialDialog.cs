@@ -151,7 +151,7 @@ namespace Cyleno.Setup.BRSetup.Dialogs
             else
             {
                 MessageBox.Show(
-                    string.Format(Resources.IDS_ACCOUNT_LOOKUP_FAILED, m_credentialsInput.Text), 
+                    string.Format(Resources.IDS_ACCOUNT_LOOKUP_FAILED, m_credentialsInput.Username), 
                     Resources.IDS_MB_CAPTION, 
                     MessageBoxButtons.OK, 
                     MessageBoxIcon.Error);

@@ -129,7 +129,8 @@ namespace Cyleno.Setup.BRSetup.Dialogs
             return new List<object>()
             {
                 tbCatalogPort.Text,
-                tbVBRPort.Text
+                tbVBRPort.Text,
+                tbSSLPort.Text
             };
         }
 
@@ -139,6 +140,7 @@ namespace Cyleno.Setup.BRSetup.Dialogs
             {
                 tbCatalogPort.Text = lstData[0].ToString();
                 tbVBRPort.Text = lstData[1].ToString();
+                tbSSLPort.Text = lstData[2].ToString();
             }
         }
 

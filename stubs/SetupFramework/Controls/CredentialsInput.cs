@@ -37,15 +37,6 @@ namespace Cyleno.Setup.Common.Controls
             set { m_password.Text = value; }
         }
 
-        /// <summary>
-        /// The typed user name.
-        /// </summary>
-        public override string Text
-        {
-            get { return Username; }
-            set { Username = value; }
-        }
-
         public void PopulateUseranmes(IEnumerable<string> usernames)
         {
             m_username.Items.Clear();
