@@ -126,13 +126,13 @@ namespace Cyleno.Setup.BRSetup
                 parameters = new List<object>
                 {
                     BRSetupConstants.Defaults.SqlInstanceName,
-                    string.Compare(m_propertyHandler.Get(PropertyNames.VbrSrvAccountType), "1") == 0
+                    string.Compare(m_propertyHandler.Get(PropertyNames.VbrSrvAccountType), BRSetupConstants.AccountTypeLocalSystem) == 0
                 };
 
                 // SQL authentication ("1") passes the SQL login; any other value falls back to the
                 // service account credentials, which are empty when the default account
                 // configurator ran.
-                if (string.Compare(m_propertyHandler.Get(PropertyNames.VbrSqlAuth), "1") == 0)
+                if (string.Compare(m_propertyHandler.Get(PropertyNames.VbrSqlAuth), BRSetupConstants.SqlAuthEnabled) == 0)
                 {
                     parameters.Add(true);
                     parameters.Add(m_propertyHandler.Get(PropertyNames.VbrSqlUser));

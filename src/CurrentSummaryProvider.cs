@@ -80,12 +80,12 @@ namespace Cyleno.Setup.BRSetup
         /// </summary>
         private string GetServiceAccount()
         {
-            if (m_propertyHandler.CheckValue(PropertyNames.VbrSrvAccountType, "2"))
+            if (m_propertyHandler.CheckValue(PropertyNames.VbrSrvAccountType, BRSetupConstants.AccountTypeCustom))
             {
                 return m_propertyHandler.Get(PropertyNames.VbrServiceUser);
             }
 
-            return "LOCAL SYSTEM";
+            return BRSetupConstants.LocalSystemAccount;
         }
     }
 }

@@ -30,8 +30,8 @@ namespace Cyleno.Setup.BRSetup
         {
             // Type "1" is the account type that the summary shows as LOCAL SYSTEM, because only
             // "2" reports a named user.
-            m_propertyHandler.Add(PropertyNames.VbrSrvAccountType, "1");
-            m_propertyHandler.Add(PropertyNames.CatalogSrvAccountType, "1");
+            m_propertyHandler.Add(PropertyNames.VbrSrvAccountType, BRSetupConstants.AccountTypeLocalSystem);
+            m_propertyHandler.Add(PropertyNames.CatalogSrvAccountType, BRSetupConstants.AccountTypeLocalSystem);
             m_propertyHandler.Add(PropertyNames.VbrServiceUser, string.Empty);
             m_propertyHandler.Add(PropertyNames.VbrServicePwd, string.Empty);
             m_propertyHandler.Add(PropertyNames.CatalogServiceUser, string.Empty);

@@ -32,13 +32,13 @@ namespace Cyleno.Setup.BRSetup
                 // summary.
                 if (m_dialogEngineParameter.SetupConfiguration[0])
                 {
-                    PortChecker.Check("9393");
+                    PortChecker.Check(BRSetupConstants.Defaults.CatalogPort);
                 }
 
-                PortChecker.Check("9392");
-                PortChecker.Check("10003");
-                PortChecker.Check("6169");
-                PortChecker.Check("9401");
+                PortChecker.Check(BRSetupConstants.Defaults.ServicePort);
+                PortChecker.Check(BRSetupConstants.Defaults.CloudPort);
+                PortChecker.Check(BRSetupConstants.Defaults.ListenerPort);
+                PortChecker.Check(BRSetupConstants.Defaults.VbrSslPort);
             }
             catch (InvalidPortException)
             {
@@ -50,11 +50,11 @@ namespace Cyleno.Setup.BRSetup
 
         public void Configure()
         {
-            m_propertyHandler.Add(PropertyNames.VbrServicePort, "9392");
-            m_propertyHandler.Add(PropertyNames.CatalogServicePort, "9393");
-            m_propertyHandler.Add(PropertyNames.VbrCloudServerPort, "10003");
-            m_propertyHandler.Add(PropertyNames.VbrCloudListenerPort, "6169");
-            m_propertyHandler.Add(PropertyNames.VbrSslPort, "9401");
+            m_propertyHandler.Add(PropertyNames.VbrServicePort, BRSetupConstants.Defaults.ServicePort);
+            m_propertyHandler.Add(PropertyNames.CatalogServicePort, BRSetupConstants.Defaults.CatalogPort);
+            m_propertyHandler.Add(PropertyNames.VbrCloudServerPort, BRSetupConstants.Defaults.CloudPort);
+            m_propertyHandler.Add(PropertyNames.VbrCloudListenerPort, BRSetupConstants.Defaults.ListenerPort);
+            m_propertyHandler.Add(PropertyNames.VbrSslPort, BRSetupConstants.Defaults.VbrSslPort);
         }
     }
 }

@@ -66,9 +66,9 @@ namespace Cyleno.Setup.BRSetup
             // Tells the prerequisite stage whether the SQL Server instance still has to be
             // installed.
             m_dialogEngineParameter.SettingsHandler.Add(SetupSettingNames.InstallNewSql, m_isInstanceInstallationRequired);
-            m_propertyHandler.Add(PropertyNames.VbrSqlDB, "CylenoBackup");
-            m_propertyHandler.Add(PropertyNames.VbrSqlSrv, Environment.MachineName + "\\" + BRSetupConstants.Defaults.SqlInstanceName);
-            m_propertyHandler.Add(PropertyNames.VbrSqlAuth, "0");
+            m_propertyHandler.Add(PropertyNames.VbrSqlDB, BRSetupConstants.Defaults.DbName);
+            m_propertyHandler.Add(PropertyNames.VbrSqlSrv, m_instanceName);
+            m_propertyHandler.Add(PropertyNames.VbrSqlAuth, BRSetupConstants.SqlAuthDisabled);
             m_propertyHandler.Add(PropertyNames.VbrSqlUser, string.Empty);
             m_propertyHandler.Add(PropertyNames.VbrSqlPwd, string.Empty);
         }
@@ -81,7 +81,7 @@ namespace Cyleno.Setup.BRSetup
         private bool IsDefaultDatabasePresent()
         {
             var databaseEnumerator = new DatabaseEnumerator(m_instanceName, null, null, false, true);
-            return databaseEnumerator.Enumerate().Contains("CylenoBackup",
+            return databaseEnumerator.Enumerate().Contains(BRSetupConstants.Defaults.DbName,
                 StringComparer.OrdinalIgnoreCase);
         }
 
@@ -89,12 +89,12 @@ namespace Cyleno.Setup.BRSetup
         {
             // Loads the default SQL properties into MSI package handle 1 and runs the package's
             // own check on them.
-            using (VmMsiInstall installHandle = m_dialogEngineParameter.PackageHandleProvider.GetInstallHandle(1))
+            using (VmMsiInstall installHandle = m_dialogEngineParameter.PackageHandleProvider.GetInstallHandle(Component.VBR))
             {
-                installHandle.SetProperty(PropertyNames.VbrSrvAccountType, "1");
+                installHandle.SetProperty(PropertyNames.VbrSrvAccountType, BRSetupConstants.AccountTypeLocalSystem);
                 installHandle.SetProperty(PropertyNames.VbrSqlSrv, m_instanceName);
-                installHandle.SetProperty(PropertyNames.VbrSqlDB, "CylenoBackup");
-                installHandle.SetProperty(PropertyNames.VbrSqlAuth, "0");
+                installHandle.SetProperty(PropertyNames.VbrSqlDB, BRSetupConstants.Defaults.DbName);
+                installHandle.SetProperty(PropertyNames.VbrSqlAuth, BRSetupConstants.SqlAuthDisabled);
                 installHandle.SetProperty(PropertyNames.VbrSqlUser, string.Empty);
                 installHandle.SetProperty(PropertyNames.VbrSqlPwd, string.Empty);
 

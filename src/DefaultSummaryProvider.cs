@@ -37,22 +37,22 @@ namespace Cyleno.Setup.BRSetup
 
             if (summaryItem == SummaryItem.CatalogPort)
             {
-                return new[] { "9393" };
+                return new[] { BRSetupConstants.Defaults.CatalogPort };
             }
 
             if (summaryItem == SummaryItem.VbrSslPort)
             {
-                return new[] { "9401" };
+                return new[] { BRSetupConstants.Defaults.VbrSslPort };
             }
 
             if (summaryItem == SummaryItem.ServiceAccount)
             {
-                return new[] { "LOCAL SYSTEM" };
+                return new[] { BRSetupConstants.LocalSystemAccount };
             }
 
             if (summaryItem == SummaryItem.ServicePort)
             {
-                return new[] { "9392" };
+                return new[] { BRSetupConstants.Defaults.ServicePort };
             }
 
             if (summaryItem == SummaryItem.SQLServer)
@@ -63,7 +63,7 @@ namespace Cyleno.Setup.BRSetup
 
             if (summaryItem == SummaryItem.DBName)
             {
-                return new[] { "CylenoBackup" };
+                return new[] { BRSetupConstants.Defaults.DbName };
             }
 
             // Reached for any item not handled above.
