@@ -7,6 +7,7 @@ using Cyleno.Setup.BRSetup.Properties;
 using Cyleno.Setup.Common.Controls;
 using Cyleno.Setup.Common.Foundation;
 using Cyleno.Setup.Common.Util;
+using PropertyNames = Cyleno.Setup.BRSetup.BRSetupConstants.Properties;
 
 namespace Cyleno.Setup.BRSetup.Dialogs
 {
@@ -90,11 +91,11 @@ namespace Cyleno.Setup.BRSetup.Dialogs
         {
             // Looks the service up by its service name first. If that gives no valid account, it
             // retries with the display name.
-            var vbrAccount = ServiceManager.GetServiceStartupName("CylenoBackupSvc");
+            var vbrAccount = ServiceManager.GetServiceStartupName(BRSetupConstants.BackupServiceName);
 
             if (!vbrAccount.IsValid)
             {
-                vbrAccount = ServiceManager.GetServiceStartupName("Cyleno Backup and Replication Service");
+                vbrAccount = ServiceManager.GetServiceStartupName(BRSetupConstants.OldBackupServiceName);
             }             
             
             return vbrAccount;
@@ -137,12 +138,12 @@ namespace Cyleno.Setup.BRSetup.Dialogs
 
                 // Account type "2" marks a named account and "1" marks LocalSystem. Both services
                 // always receive the same user and password.
-                m_propertyHandler.Add("VbrSrvAccountType",     "2");
-                m_propertyHandler.Add("CatalogSrvAccountType", "2");
-                m_propertyHandler.Add("VbrServiceUser",        m_credentialsInput.Username);
-                m_propertyHandler.Add("VbrServicePwd",         m_credentialsInput.Password);
-                m_propertyHandler.Add("CatalogServiceUser",    m_credentialsInput.Username);
-                m_propertyHandler.Add("CatalogServicePwd",     m_credentialsInput.Password);
+                m_propertyHandler.Add(PropertyNames.VbrSrvAccountType,     BRSetupConstants.AccountTypeCustom);
+                m_propertyHandler.Add(PropertyNames.CatalogSrvAccountType, BRSetupConstants.AccountTypeCustom);
+                m_propertyHandler.Add(PropertyNames.VbrServiceUser,        m_credentialsInput.Username);
+                m_propertyHandler.Add(PropertyNames.VbrServicePwd,         m_credentialsInput.Password);
+                m_propertyHandler.Add(PropertyNames.CatalogServiceUser,    m_credentialsInput.Username);
+                m_propertyHandler.Add(PropertyNames.CatalogServicePwd,     m_credentialsInput.Password);
 
                 // The properties are written before this check runs. If the check fails, they stay
                 // set until the next attempt overwrites them.
@@ -163,14 +164,14 @@ namespace Cyleno.Setup.BRSetup.Dialogs
         private void ProcessLocalSystemAccount()
         {
             // LocalSystem account
-            m_propertyHandler.Add("VbrSrvAccountType",     "1");
-            m_propertyHandler.Add("CatalogSrvAccountType", "1");
+            m_propertyHandler.Add(PropertyNames.VbrSrvAccountType,     BRSetupConstants.AccountTypeLocalSystem);
+            m_propertyHandler.Add(PropertyNames.CatalogSrvAccountType, BRSetupConstants.AccountTypeLocalSystem);
             // Empty strings are stored on purpose, so a user or password from an earlier custom
             // attempt is overwritten.
-            m_propertyHandler.Add("VbrServiceUser",        string.Empty);
-            m_propertyHandler.Add("VbrServicePwd",         string.Empty);
-            m_propertyHandler.Add("CatalogServiceUser",    string.Empty);
-            m_propertyHandler.Add("CatalogServicePwd",     string.Empty);
+            m_propertyHandler.Add(PropertyNames.VbrServiceUser,        string.Empty);
+            m_propertyHandler.Add(PropertyNames.VbrServicePwd,         string.Empty);
+            m_propertyHandler.Add(PropertyNames.CatalogServiceUser,    string.Empty);
+            m_propertyHandler.Add(PropertyNames.CatalogServicePwd,     string.Empty);
         }
         
         /// <summary>
@@ -213,7 +214,7 @@ namespace Cyleno.Setup.BRSetup.Dialogs
         {
             switch (nProductIndex)
             {
-                case 1:
+                case Component.VBR:
                     // Only product index 1 maps to this page; every other index gets an empty
                     // name.
                     return "VBR_CredUI";

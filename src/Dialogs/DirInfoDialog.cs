@@ -9,6 +9,8 @@ using Cyleno.Setup.BRSetup.Properties;
 using Cyleno.Setup.Common.Controls;
 using Cyleno.Setup.Common.Foundation;
 using Cyleno.Setup.Common.Util;
+using PropertyNames = Cyleno.Setup.BRSetup.BRSetupConstants.Properties;
+using SetupSettingNames = Cyleno.Setup.BRSetup.BRSetupConstants.Settings;
 
 namespace Cyleno.Setup.BRSetup.Dialogs
 {
@@ -59,10 +61,10 @@ namespace Cyleno.Setup.BRSetup.Dialogs
 			// Both defaults are created on the drive with the most free space and registered as
 			// default settings before the user can change them. The path literals in
 			// InitializeComponent are only designer placeholders.
-			lblCatalogFolder.Text = PathEx.CreatePathOnDriveWithMaxFreeSpace("VBRCatalog");
-			m_dialogEngineParam.SettingsHandler.Add("DefaultCatalogShare", lblCatalogFolder.Text);
-			lblNFSRootFolder.Text = PathEx.CreatePathOnDriveWithMaxFreeSpace("ProgramData\\Cyleno\\Backup\\IRCache");
-			m_dialogEngineParam.SettingsHandler.Add("DefaultVbrNfsDatastore", lblNFSRootFolder.Text);
+			lblCatalogFolder.Text = PathEx.CreatePathOnDriveWithMaxFreeSpace(BRSetupConstants.Defaults.CatalogDir);
+			m_dialogEngineParam.SettingsHandler.Add(SetupSettingNames.DefaultCatalogShare, lblCatalogFolder.Text);
+			lblNFSRootFolder.Text = PathEx.CreatePathOnDriveWithMaxFreeSpace(BRSetupConstants.Defaults.NfsDirectory);
+			m_dialogEngineParam.SettingsHandler.Add(SetupSettingNames.DefaultVbrNfsDatastore, lblNFSRootFolder.Text);
 		}
 
 		public Cyleno.Setup.Common.Controls.WizardPage GetWizardPage()
@@ -81,11 +83,11 @@ namespace Cyleno.Setup.BRSetup.Dialogs
 			// The labels are the only store for the chosen paths, so they are pushed to the
 			// property handler on every validation. Only the catalog path is passed to the custom
 			// check.
-			m_propertyHandler.Add("CatalogPath", lblCatalogFolder.Text);
-			m_propertyHandler.Add("VbrNfsDatastore", lblNFSRootFolder.Text);
+			m_propertyHandler.Add(PropertyNames.CatalogPath, lblCatalogFolder.Text);
+			m_propertyHandler.Add(PropertyNames.VbrNfsDatastore, lblNFSRootFolder.Text);
 			return m_dialogEngineParam.CustomDialogExecutor.ExecuteCheckCustomDialog(wizardPageDirInfo, new List<Tuple<string, string>>
 			{
-				new Tuple<string, string>("CATALOGPATH", lblCatalogFolder.Text)
+				new Tuple<string, string>(BRSetupConstants.CatalogPathFieldProperty, lblCatalogFolder.Text)
 			});
 		}
 

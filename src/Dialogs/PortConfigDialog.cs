@@ -6,6 +6,7 @@ using Cyleno.Setup.BRSetup.Properties;
 using Cyleno.Setup.Common.Controls;
 using Cyleno.Setup.Common.Foundation;
 using Cyleno.Setup.Common.Util;
+using PropertyNames = Cyleno.Setup.BRSetup.BRSetupConstants.Properties;
 
 namespace Cyleno.Setup.BRSetup.Dialogs
 {
@@ -78,9 +79,9 @@ namespace Cyleno.Setup.BRSetup.Dialogs
 
         private void SetPortsProperties()
         {
-            m_propertyHandler.Add("VbrServicePort", tbVBRPort.Text);
-            m_propertyHandler.Add("CatalogServicePort", tbCatalogPort.Text);
-            m_propertyHandler.Add("VbrSslPort", tbSSLPort.Text);
+            m_propertyHandler.Add(PropertyNames.VbrServicePort, tbVBRPort.Text);
+            m_propertyHandler.Add(PropertyNames.CatalogServicePort, tbCatalogPort.Text);
+            m_propertyHandler.Add(PropertyNames.VbrSslPort, tbSSLPort.Text);
         }
 
         public bool IsDialogPropertiesValid()

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using Cyleno.Setup.BRSetup.Properties;
 using Cyleno.Setup.Common.Controls;
 using Cyleno.Setup.Common.Foundation;
+using PropertyNames = Cyleno.Setup.BRSetup.BRSetupConstants.Properties;
 
 
 namespace Cyleno.Setup.BRSetup.Dialogs
@@ -47,18 +48,18 @@ namespace Cyleno.Setup.BRSetup.Dialogs
 			    !m_dialogEngineParam.SetupConfiguration.Repair &&
 			    !m_dialogEngineParam.SetupConfiguration.Upgrade)
             {
-				m_propertyHandler.Add("VbrCheckUpdates", _cbUpdates.Checked ? "1" : string.Empty);
+				m_propertyHandler.Add(PropertyNames.VbrCheckUpdates, _cbUpdates.Checked ? "1" : string.Empty);
 			}
 
 		    // Always writes a value, so anything other than an upgrade with the box ticked gives
 		    // "NO".
 		    if (m_dialogEngineParam.SetupConfiguration.Upgrade && _checkBoxUpgradeComponents.Checked)
 		    {
-                m_propertyHandler.Add("VbrComponentsAutoUpgrade", "YES");
+                m_propertyHandler.Add(PropertyNames.VbrComponentsAutoUpgrade, BRSetupConstants.Yes);
 		    }
 		    else
 		    {
-                m_propertyHandler.Add("VbrComponentsAutoUpgrade", "NO");
+                m_propertyHandler.Add(PropertyNames.VbrComponentsAutoUpgrade, BRSetupConstants.No);
 		    }
 
 			return true;

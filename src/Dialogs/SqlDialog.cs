@@ -117,7 +117,7 @@ namespace Cyleno.Setup.BRSetup.Dialogs
       {
          string strNextDialog = string.Empty;
 
-         if (1 == nProductIndex)
+         if (Component.VBR == nProductIndex)
          {
             strNextDialog = "VBR_SQLSettings";
          }
