@@ -14,11 +14,11 @@ using SetupSettingNames = Cyleno.Setup.BRSetup.BRSetupConstants.Settings;
 
 namespace Cyleno.Setup.BRSetup.Dialogs
 {
-	public class DirInfoDialog : System.Windows.Forms.Form, Cyleno.Setup.Common.Foundation.ICustomDialog
+	public class DirInfoDialog : Form, ICustomDialog
 	{
-		private readonly Cyleno.Setup.Common.Foundation.VmDialogEngineParameter m_dialogEngineParam;
+		private readonly VmDialogEngineParameter m_dialogEngineParam;
 
-		private readonly Cyleno.Setup.Common.Foundation.VmPropertyHandler m_propertyHandler;
+		private readonly VmPropertyHandler m_propertyHandler;
 
 		private System.ComponentModel.IContainer components = null;
 
@@ -30,7 +30,7 @@ namespace Cyleno.Setup.BRSetup.Dialogs
 
 		private System.Windows.Forms.PictureBox pbCatalog;
 
-		private System.Windows.Forms.Button btnCalatogChange;
+		private System.Windows.Forms.Button btnCatalogChange;
 
 		private System.Windows.Forms.Label lblCatalogFolder;
 
@@ -48,7 +48,7 @@ namespace Cyleno.Setup.BRSetup.Dialogs
 
 		private System.Windows.Forms.Label lblNfsFooter;
 
-		public DirInfoDialog(Cyleno.Setup.Common.Foundation.VmDialogEngineParameter dialogEngineParam, Cyleno.Setup.Common.Foundation.VmPropertyHandler propertyHandler)
+		public DirInfoDialog(VmDialogEngineParameter dialogEngineParam, VmPropertyHandler propertyHandler)
 		{
 			InitializeComponent();
 			m_dialogEngineParam = dialogEngineParam;
@@ -67,7 +67,7 @@ namespace Cyleno.Setup.BRSetup.Dialogs
 			m_dialogEngineParam.SettingsHandler.Add(SetupSettingNames.DefaultVbrNfsDatastore, lblNFSRootFolder.Text);
 		}
 
-		public Cyleno.Setup.Common.Controls.WizardPage GetWizardPage()
+		public WizardPage GetWizardPage()
 		{
 			return wizardPageDirInfo;
 		}
@@ -109,18 +109,17 @@ namespace Cyleno.Setup.BRSetup.Dialogs
 			return result;
 		}
 
-		private void btnNFSChange_Click(object sender, System.EventArgs e)
+		private void btnNFSChange_Click(object sender, EventArgs e)
 		{
 			FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog();
-			folderBrowserDialog.Description = Cyleno.Setup.BRSetup.Properties.Resources.IDS_FOLDERBROWSEDIALOG_HEADER;
-			bool flag = true;
+			folderBrowserDialog.Description = Resources.IDS_FOLDERBROWSEDIALOG_HEADER;
+			bool isBrowsing = true;
 			// The browser keeps reopening after each rejected choice, until the user either picks
 			// a local fixed-disk folder or cancels. Cancel leaves the label unchanged.
-			while (flag)
+			while (isBrowsing)
 			{
 				if (folderBrowserDialog.ShowDialog() == DialogResult.OK)
 				{
-					_ = string.Empty;
 					try
 					{
 						if (GeneralUtilProvider.IsPathLocal(folderBrowserDialog.SelectedPath))
@@ -132,7 +131,7 @@ namespace Cyleno.Setup.BRSetup.Dialogs
 							// catch below reports as an invalid path.
 							if (DriveInfo.GetDrives().SingleOrDefault((DriveInfo driveInfo) => driveInfo.Name.StartsWith(folderBrowserDialog.SelectedPath.Substring(0, 1))).DriveType == DriveType.Fixed)
 							{
-								flag = false;
+								isBrowsing = false;
 								lblNFSRootFolder.Text = folderBrowserDialog.SelectedPath;
 							}
 							else
@@ -145,31 +144,30 @@ namespace Cyleno.Setup.BRSetup.Dialogs
 						}
 						else
 						{
-							System.Windows.Forms.MessageBox.Show(Cyleno.Setup.BRSetup.Properties.Resources.IDS_NETWORK_DRIVE, Cyleno.Setup.BRSetup.Properties.Resources.IDS_MB_CAPTION, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+							MessageBox.Show(Resources.IDS_NETWORK_DRIVE, Resources.IDS_MB_CAPTION, MessageBoxButtons.OK, MessageBoxIcon.Hand);
 						}
 					}
-					catch (System.Exception)
+					catch (Exception)
 					{
-						System.Windows.Forms.MessageBox.Show(Cyleno.Setup.BRSetup.Properties.Resources.IDS_INVALID_PATH, Cyleno.Setup.BRSetup.Properties.Resources.IDS_MB_CAPTION, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+						MessageBox.Show(Resources.IDS_INVALID_PATH, Resources.IDS_MB_CAPTION, MessageBoxButtons.OK, MessageBoxIcon.Hand);
 					}
 				}
 				else
 				{
-					flag = false;
+					isBrowsing = false;
 				}
 			}
 		}
 
-		private void btnCalatogChange_Click(object sender, System.EventArgs e)
+		private void btnCatalogChange_Click(object sender, EventArgs e)
 		{
 			FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog();
-			folderBrowserDialog.Description = Cyleno.Setup.BRSetup.Properties.Resources.IDS_FOLDERBROWSEDIALOG_HEADER;
-			bool flag = true;
-			while (flag)
+			folderBrowserDialog.Description = Resources.IDS_FOLDERBROWSEDIALOG_HEADER;
+			bool isBrowsing = true;
+			while (isBrowsing)
 			{
 				if (folderBrowserDialog.ShowDialog() == DialogResult.OK)
 				{
-					_ = string.Empty;
 					try
 					{
 						if (GeneralUtilProvider.IsPathLocal(folderBrowserDialog.SelectedPath))
@@ -179,7 +177,7 @@ namespace Cyleno.Setup.BRSetup.Dialogs
 							// the invalid-path message.
 							if (DriveInfo.GetDrives().SingleOrDefault((DriveInfo driveInfo) => driveInfo.Name.StartsWith(folderBrowserDialog.SelectedPath.Substring(0, 1))).DriveType == DriveType.Fixed)
 							{
-								flag = false;
+								isBrowsing = false;
 								lblCatalogFolder.Text = folderBrowserDialog.SelectedPath;
 							}
 							else
@@ -189,17 +187,17 @@ namespace Cyleno.Setup.BRSetup.Dialogs
 						}
 						else
 						{
-							System.Windows.Forms.MessageBox.Show(Cyleno.Setup.BRSetup.Properties.Resources.IDS_NETWORK_DRIVE, Cyleno.Setup.BRSetup.Properties.Resources.IDS_MB_CAPTION, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+							MessageBox.Show(Resources.IDS_NETWORK_DRIVE, Resources.IDS_MB_CAPTION, MessageBoxButtons.OK, MessageBoxIcon.Hand);
 						}
 					}
-					catch (System.Exception)
+					catch (Exception)
 					{
-						System.Windows.Forms.MessageBox.Show(Cyleno.Setup.BRSetup.Properties.Resources.IDS_INVALID_PATH, Cyleno.Setup.BRSetup.Properties.Resources.IDS_MB_CAPTION, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+						MessageBox.Show(Resources.IDS_INVALID_PATH, Resources.IDS_MB_CAPTION, MessageBoxButtons.OK, MessageBoxIcon.Hand);
 					}
 				}
 				else
 				{
-					flag = false;
+					isBrowsing = false;
 				}
 			}
 		}
@@ -241,7 +239,7 @@ namespace Cyleno.Setup.BRSetup.Dialogs
 			wizardPageDirInfo = new Cyleno.Setup.Common.Controls.WizardPage();
 			groupBoxCatalog = new System.Windows.Forms.GroupBox();
 			pbCatalog = new System.Windows.Forms.PictureBox();
-			btnCalatogChange = new System.Windows.Forms.Button();
+			btnCatalogChange = new System.Windows.Forms.Button();
 			lblCatalogFolder = new System.Windows.Forms.Label();
 			lblCatalogFolderDescr = new System.Windows.Forms.Label();
 			groupBoxNFS = new System.Windows.Forms.GroupBox();
@@ -279,7 +277,7 @@ namespace Cyleno.Setup.BRSetup.Dialogs
 			wizardPageDirInfo.TabIndex = 11;
 			wizardPageDirInfo.Title = "Data Locations";
 			groupBoxCatalog.Controls.Add(pbCatalog);
-			groupBoxCatalog.Controls.Add(btnCalatogChange);
+			groupBoxCatalog.Controls.Add(btnCatalogChange);
 			groupBoxCatalog.Controls.Add(lblCatalogFolder);
 			groupBoxCatalog.Controls.Add(lblCatalogFolderDescr);
 			groupBoxCatalog.Font = new System.Drawing.Font("Tahoma", 8.25f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 204);
@@ -295,14 +293,14 @@ namespace Cyleno.Setup.BRSetup.Dialogs
 			pbCatalog.Size = new System.Drawing.Size(32, 32);
 			pbCatalog.TabIndex = 6;
 			pbCatalog.TabStop = false;
-			btnCalatogChange.Font = new System.Drawing.Font("Tahoma", 8.25f);
-			btnCalatogChange.Location = new System.Drawing.Point(416, 48);
-			btnCalatogChange.Name = "btnCalatogChange";
-			btnCalatogChange.Size = new System.Drawing.Size(75, 23);
-			btnCalatogChange.TabIndex = 11;
-			btnCalatogChange.Text = "Br&owse...";
-			btnCalatogChange.UseVisualStyleBackColor = true;
-			btnCalatogChange.Click += new System.EventHandler(btnCalatogChange_Click);
+			btnCatalogChange.Font = new System.Drawing.Font("Tahoma", 8.25f);
+			btnCatalogChange.Location = new System.Drawing.Point(416, 48);
+			btnCatalogChange.Name = "btnCatalogChange";
+			btnCatalogChange.Size = new System.Drawing.Size(75, 23);
+			btnCatalogChange.TabIndex = 11;
+			btnCatalogChange.Text = "Br&owse...";
+			btnCatalogChange.UseVisualStyleBackColor = true;
+			btnCatalogChange.Click += new System.EventHandler(btnCatalogChange_Click);
 			lblCatalogFolder.AutoSize = true;
 			lblCatalogFolder.Font = new System.Drawing.Font("Tahoma", 8.25f);
 			lblCatalogFolder.Location = new System.Drawing.Point(53, 53);
