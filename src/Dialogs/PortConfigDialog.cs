@@ -37,7 +37,7 @@ namespace Cyleno.Setup.BRSetup.Dialogs
                 && !m_dialogEngineParam.SetupConfiguration.Upgrade;
         }
 
-        private bool CheckPortUniqness(IList<PortTextBox> portTextBoxes)
+        private bool CheckPortUniqueness(IList<PortTextBox> portTextBoxes)
         {
             // Compares the raw text, so "9392" and "09392" count as different. The Leave handlers
             // strip leading zeros on two of the boxes to narrow this.
@@ -101,7 +101,7 @@ namespace Cyleno.Setup.BRSetup.Dialogs
             {
                 // Uniqueness is checked only after every port passes, so a duplicate message never
                 // hides a format error.
-                if (!CheckPortUniqness(portTextboxes))
+                if (!CheckPortUniqueness(portTextboxes))
                 {
                     retValue = false;
                     MessageBox.Show(Resources.IDS_SAME_PORTS, Resources.IDS_MB_CAPTION, MessageBoxButtons.OK, MessageBoxIcon.Error);
